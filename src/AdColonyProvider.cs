@@ -23,8 +23,7 @@ public class AdColonyProvider : MonoBehaviour {
 	}
 	
 	public bool CheckReady () {
-		bool _returner = AdColony.IsVideoAvailable(zoneID);
-		return _returner;
+		return AdColony.IsVideoAvailable(zoneID);
 	}
 	
 	public void ShowInterstitial (AnalyticsAdPosition _position) {
@@ -43,8 +42,7 @@ public class AdColonyProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("ADCOLONY - Routine check: " + _debug);
+		PribevoEngine.PostDebug ("ADCOLONY - Routine check: " + CheckReady ());
 	}
 
 	/// <summary>

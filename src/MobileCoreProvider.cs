@@ -60,8 +60,7 @@ public class MobileCoreProvider : MonoBehaviour, UnityAndroid.MobilecoreOnAdUnit
 	/// </summary>
 	public bool CheckReady()
 	{
-		bool ready = mobileCoreAndroid.IsReady("ad_unit_interstitial", "DEFAULT");
-		return ready;
+		return mobileCoreAndroid.IsReady("ad_unit_interstitial", "DEFAULT");
 	}
 
 
@@ -77,8 +76,7 @@ public class MobileCoreProvider : MonoBehaviour, UnityAndroid.MobilecoreOnAdUnit
 	
 	public void CheckRoutine()
 	{
-		bool available = CheckReady();
-		PribevoEngine.PostDebug("MOBILE CORE (automatic fetch) - Routine check: "+available);
+		PribevoEngine.PostDebug("MOBILE CORE (automatic fetch) - Routine check: "+CheckReady());
 	}
 
 

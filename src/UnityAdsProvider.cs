@@ -36,8 +36,7 @@ public class UnityAdsProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("UNITYADS (automatic fetch) - Routine check: " + _debug);
+		PribevoEngine.PostDebug ("UNITYADS (automatic fetch) - Routine check: " + CheckReady ());
 	}
 
 	private void OnVideoRewardResult (ShowResult _result) {
