@@ -62,9 +62,9 @@ public class AdmobProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("ADMOB - Routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckReady ();
+		PribevoEngine.PostDebug ("ADMOB - Routine check: " + _ready);
+		if (!_ready) {
 			RequestInterstitial ();
 		}
 	}

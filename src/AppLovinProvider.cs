@@ -39,17 +39,17 @@ public class AppLovinProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutineInterstitial () {
-		bool _debug = CheckInterstitialReady ();
-		PribevoEngine.PostDebug ("APPLOVIN - Interstitial routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckInterstitialReady ();
+		PribevoEngine.PostDebug ("APPLOVIN - Interstitial routine check: " + _ready);
+		if (!_ready) {
 			RequestInterstitial ();
 		}
 	}
 
 	public void CheckRoutineVideoReward () {
-		bool _debug = CheckVideoRewardReady ();
-		PribevoEngine.PostDebug ("APPLOVIN - Video Reward routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckVideoRewardReady ();
+		PribevoEngine.PostDebug ("APPLOVIN - Video Reward routine check: " + _ready);
+		if (!_ready) {
 			RequestVideoReward ();
 		}
 	}

@@ -66,9 +66,9 @@ public class FacebookProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("FACEBOOK - Routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckReady ();
+		PribevoEngine.PostDebug ("FACEBOOK - Routine check: " + _ready);
+		if (!_ready) {
 			RequestInterstitial ();
 		}
 	}

@@ -27,9 +27,9 @@ public class HeyzapProvider : MonoBehaviour {
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("HEYZAP - Routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckReady ();
+		PribevoEngine.PostDebug ("HEYZAP - Routine check: " + _ready);
+		if (!_ready) {
 			RequestInterstitial ();
 		}
 	}

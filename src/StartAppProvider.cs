@@ -27,9 +27,9 @@ public class StartAppProvider : MonoBehaviour, StartAppWrapper.AdDisplayListener
 	}
 
 	public void CheckRoutine () {
-		bool _debug = CheckReady ();
-		PribevoEngine.PostDebug ("STARTAPP - Routine check: " + _debug);
-		if (!_debug) {
+		bool _ready = CheckReady ();
+		PribevoEngine.PostDebug ("STARTAPP - Routine check: " + _ready);
+		if (!_ready) {
 			RequestInterstitial ();
 		}
 	}
