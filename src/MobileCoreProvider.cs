@@ -28,7 +28,7 @@ public class MobileCoreProvider : MonoBehaviour, UnityAndroid.MobilecoreOnAdUnit
 	void Start ()
 	{
 		bool canInitialize = false;
-		if ((pribevoEngineAds.initInterstitialSystem && pribevoEngineAds.IsInterstitialMobileCoreEnable))
+		if (pribevoEngineAds.initInterstitialSystem && pribevoEngineAds.IsInterstitialMobileCoreEnable)
 		{
 			canInitialize = true;
 		}
