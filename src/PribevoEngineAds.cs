@@ -985,46 +985,46 @@ public class PribevoEngineAds : MonoBehaviour {
 						// the saved one keeps its extra defaults.
 						int savedOrder = PlayerPrefs.GetInt("PribevoEngine_ProviderOrder_"+i.ToString(), (int)interstitialProviderOrder[i]);
 						
-						// These numbers must match the integers SavePrefs writes through the enum
-						// cast. A value outside 0..7 leaves the inspector entry in place.
+						// The cases are the integers SavePrefs writes through the enum cast. A value
+						// outside 0..7 leaves the inspector entry in place.
 						switch (savedOrder)
 						{
-							case 0:
+							case (int)InterstitialProvider.Admob:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.Admob;
 								break;
 							}
-							case 1:
+							case (int)InterstitialProvider.Heyzap:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.Heyzap;
 								break;
 							}
-							case 2:
+							case (int)InterstitialProvider.StartApp:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.StartApp;
 								break;
 							}
-							case 3:
+							case (int)InterstitialProvider.UnityAds:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.UnityAds;
 								break;
 							}
-							case 4:
+							case (int)InterstitialProvider.MobileCore:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.MobileCore;
 								break;
 							}
-							case 5:
+							case (int)InterstitialProvider.FbAudienceNetwork:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.FbAudienceNetwork;
 								break;
 							}
-							case 6:
+							case (int)InterstitialProvider.AdColony:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.AdColony;
 								break;
 							}
-							case 7:
+							case (int)InterstitialProvider.AppLovin:
 							{
 								interstitialProviderOrder[i] = InterstitialProvider.AppLovin;
 								break;
@@ -1046,17 +1046,17 @@ public class PribevoEngineAds : MonoBehaviour {
 						// inspector entry.
 						switch (savedOrder)
 						{
-							case 0:
+							case (int)VideoRewardProvider.UnityAds:
 							{
 								videoRewardProviderOrder[i] = VideoRewardProvider.UnityAds;
 								break;
 							}
-							case 1:
+							case (int)VideoRewardProvider.AppLovin:
 							{
 								videoRewardProviderOrder[i] = VideoRewardProvider.AppLovin;
 								break;
 							}
-							case 2:
+							case (int)VideoRewardProvider.AdColony:
 							{
 								videoRewardProviderOrder[i] = VideoRewardProvider.AdColony;
 								break;
