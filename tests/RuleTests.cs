@@ -4,7 +4,7 @@ using Xunit;
 using static InterstitialProvider;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on.
+/// The rules, branches and error paths that the features rest on.
 /// </summary>
 public class RuleTests : AdsTest
 {

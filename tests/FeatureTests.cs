@@ -5,9 +5,9 @@ using Xunit;
 using static InterstitialProvider;
 
 /// <summary>
-/// One test a job, through PribevoEngineAds and the wrappers as the program joins them.
+/// One test for each feature, through PribevoEngineAds and the wrappers as the program joins them.
 /// </summary>
-public class JobTests : AdsTest
+public class FeatureTests : AdsTest
 {
 	[Fact]
 	public void StartUpInitialisesBannerThenInterstitialsThenVideosWithTheirIds()
